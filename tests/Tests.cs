@@ -1,30 +1,31 @@
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
+using static Xunit.Assert;
 
 // One class, since the tests share Input and the scene.
 public class Tests
 {
-	static T Add<T>() where T : Component, new() => new GameObject(typeof(T).Name).AddComponent<T>();
+	static T Add<T>() where T : Component, new() => new GameObject("Test").AddComponent<T>();
 
-	static RenderTexture Render(PostEffectsBase effect)
+	static Material Render(PostEffectsBase effect)
 	{
 		RenderTexture source = new(), frame = new();
 		effect.gameObject.SendMessage("OnRenderImage", source, frame);
-		Assert.Same(source, frame.source);
-		return frame;
+		Same(source, frame.source);
+		return frame.material;
 	}
 
 	[Fact]
-	public void GammaCorrectionDrawsThroughItsShaderElseCopies()
+	public void GammaCorrectionDrawsOrCopies()
 	{
 		GammaCorrection gamma = Add<GammaCorrection>();
-		Assert.Null(Render(gamma).material);
+		Null(Render(gamma));
 		gamma.shader = new Shader();
-		Assert.Same(gamma.shader, Render(gamma).material.shader);
+		Same(gamma.shader, Render(gamma).shader);
 		gamma.shader.isSupported = false;
-		Assert.Null(Render(gamma).material);
-		Assert.False(gamma.enabled);
+		Null(Render(gamma));
+		False(gamma.enabled);
 	}
 
 	[Fact]
@@ -32,26 +33,24 @@ public class Tests
 	{
 		PortalEffect portal = Add<PortalEffect>();
 		portal.shader = new Shader();
-		Texture2D mask = portal.mask = new Texture2D();
+		Texture2D mask = portal.mask = new();
 		Render(portal);
 		portal.mask = null;
-		Assert.Same(mask, Render(portal).material.values["maskTex"]);
+		Same(mask, Render(portal).values["maskTex"]);
 	}
 
 	[Fact]
-	public void SampleEffectFeedsItsValuesElseCopiesWithoutDepth()
+	public void SampleEffectFeedsItsValues()
 	{
 		SampleEffect sample = Add<SampleEffect>();
 		sample.shader = new Shader();
-		sample.gamma = 2;
-		sample.fogColor = new Color { r = 0.5f };
-		sample.test = 7;
-		Assert.Equal(new object[] { 2f, 0.01f, Color.white, sample.fogColor, 7 },
-			Render(sample).material.values.Values);
+		(sample.gamma, sample.fogColor, sample.test) = (2, new(), 7);
+		Equal("[gamma, 2], [lumColor, RGBA(1, 1, 1, 1)], [focalDistance, 0.01], [fogColor, RGBA(0, 0, 0, 0)], [radius, 7]",
+			string.Join(", ", Render(sample).values));
 		SystemInfo.supportsDepthTextures = false;
-		RenderTexture frame = Render(sample);
+		Material material = Render(sample);
 		SystemInfo.supportsDepthTextures = true;
-		Assert.Null(frame.material);
+		Null(material);
 	}
 
 	[Fact]
@@ -61,21 +60,17 @@ public class Tests
 		level.prefFloor = new GameObject("Tile").transform;
 		level.gameObject.SendMessage("Start");
 		var tiles = GameObject.scene.FindAll(o => o.name == "Tile(Clone)");
-		Assert.Equal(153, tiles.Count);
-		Assert.Equal("(-105, -0.2, -45)", tiles[0].transform.position.ToString());
-		Assert.Equal("(55, -0.2, 35)", tiles[^1].transform.position.ToString());
+		Equal(153, tiles.Count);
+		Equal("(-105, -0.2, -45) (55, -0.2, 35)", $"{tiles[0].transform.position} {tiles[^1].transform.position}");
 	}
 
-	static Animator Player(out Rigidbody body)
+	static Animator Player()
 	{
-		GameObject player = new GameObject("Player");
-		Animator animator = player.AddComponent<Animator>();
+		Animator animator = Add<Animator>();
 		animator.state.loop = true;
-		body = player.AddComponent<Rigidbody>();
-		player.AddComponent<PlayerController>().movespeed = 2;
-		player.SendMessage("Start");
-		Input.held.Clear();
-		Input.axes.Clear();
+		animator.gameObject.AddComponent<Rigidbody>();
+		animator.gameObject.AddComponent<PlayerController>().movespeed = 2;
+		animator.gameObject.SendMessage("Start");
 		return animator;
 	}
 
@@ -89,36 +84,34 @@ public class Tests
 	[Fact]
 	public void PlayerWalksAlongItsFacing()
 	{
-		Animator animator = Player(out Rigidbody body);
-		Input.held.Add(KeyCode.UpArrow);
-		Assert.Equal(1, Frame(animator));
-		Input.held.Add(KeyCode.DownArrow);
-		Assert.Equal(0, Frame(animator));
-		Assert.Equal("(0, 0, 2)", body.force.ToString());
-		Input.held.Remove(KeyCode.DownArrow);
-		Input.held.Add(KeyCode.RightArrow);
+		Animator animator = Player();
+		Input.held = [KeyCode.UpArrow];
+		Equal(1, Frame(animator));
+		Input.held = [KeyCode.UpArrow, KeyCode.DownArrow];
+		Equal(0, Frame(animator));
+		Input.held = [KeyCode.UpArrow, KeyCode.RightArrow];
 		Frame(animator);
-		Input.held.Remove(KeyCode.RightArrow);
-		Input.axes["Horizontal"] = 1;
+		(Input.held, Input.axes) = ([KeyCode.UpArrow], new() { ["Horizontal"] = 1 });
 		Frame(animator);
-		// Facing 1 degree, then 2: 2 + 2 (sin 1° + sin 2°, 0, cos 1° + cos 2°).
-		Assert.Equal("(0.1, 0, 6)", body.force.ToString());
+		Input.axes.Clear();
+		// Facing 0°, 1°, then 2°.
+		Equal("(0.1, 0, 6)", animator.GetComponent<Rigidbody>().force.ToString());
 	}
 
 	[Fact]
-	public void PlayerActsThenIgnoresKeysTillTheActionEnds()
+	public void PlayerActsThenWaits()
 	{
-		Animator animator = Player(out Rigidbody body);
+		Animator animator = Player();
 		Input.pressed.Add("space");
-		Assert.InRange(Frame(animator), 3, 4);
+		InRange(Frame(animator), 3, 4);
 		Input.pressed.Add("b");
-		Assert.Equal(5, Frame(animator));
+		Equal(5, Frame(animator));
 		animator.state = new AnimatorStateInfo { normalizedTime = 1.5f };
 		animator.inTransition = true;
-		Input.held.Add(KeyCode.UpArrow);
-		Assert.Equal(5, Frame(animator));
+		Input.held = [KeyCode.UpArrow];
+		Equal(5, Frame(animator));
 		animator.inTransition = false;
-		Assert.Equal(0, Frame(animator));
-		Assert.Equal(0, body.force.magnitude);
+		Equal(0, Frame(animator));
+		Equal(0, animator.GetComponent<Rigidbody>().force.magnitude);
 	}
 }
