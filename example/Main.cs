@@ -1,9 +1,6 @@
-// Does the engine's part: builds what a scene would hold, sends it Start, frames of Update and
-// OnRenderImage, and prints what each script did.
+// Does the engine's part: builds a scene, sends it Start, Update and OnRenderImage, prints results.
 using System;
-using System.Linq;
 using UnityEngine;
-using UnityStandardAssets.ImageEffects;
 
 static class Example
 {
@@ -15,50 +12,34 @@ static class Example
 		animator.state.loop = true;
 		Rigidbody body = player.AddComponent<Rigidbody>();
 		player.AddComponent<PlayerController>().movespeed = 5;
-		GammaCorrection gamma = Camera<GammaCorrection>();
-		gamma.shader = new Shader { name = "Gamma" };
-		PortalEffect portal = Camera<PortalEffect>();
-		portal.shader = new Shader { name = "Portal" };
-		portal.mask = new Texture2D { name = "Mask" };
-		SampleEffect sample = Camera<SampleEffect>();
-		sample.shader = new Shader { name = "Sample" };
-		sample.gamma = 2.2f;
-		sample.fogColor = new Color { r = 0.5f, g = 0.5f, b = 0.6f, a = 1 };
+		GameObject[] cameras = [new("Camera"), new("Camera"), new("Camera")];
+		foreach (GameObject camera in cameras)
+			camera.AddComponent<Camera>();
+		cameras[0].AddComponent<GammaCorrection>().shader = new Shader { name = "Gamma" };
+		PortalEffect portal = cameras[1].AddComponent<PortalEffect>();
+		(portal.shader, portal.mask) = (new Shader { name = "Portal" }, new Texture2D { name = "Mask" });
+		SampleEffect sample = cameras[2].AddComponent<SampleEffect>();
+		(sample.shader, sample.gamma) = (new Shader { name = "Sample" }, 2.2f);
 
-		foreach (GameObject o in GameObject.scene.ToList())
+		foreach (GameObject o in GameObject.scene.ToArray())
 			o.SendMessage("Start");
-		var tiles = GameObject.scene.Where(o => o.name == "Floor(Clone)").ToList();
-		Console.WriteLine($"{tiles.Count} floor tiles, from {tiles[0].transform.position} to {tiles.Last().transform.position}");
+		var tiles = GameObject.scene.FindAll(o => o.name == "Floor(Clone)");
+		Console.WriteLine($"{tiles.Count} floor tiles, from {tiles[0].transform.position} to {tiles[^1].transform.position}");
 
-		void Frames(string input, int count)
-		{
-			for (int i = 0; i < count; i++) {
-				player.SendMessage("Update");
-				Input.pressed.Clear();
-			}
-			Console.WriteLine($"{input}: state {animator.GetInteger("PlayerAnimState")}, force {body.force}");
+		// Up and right held for 45 frames, then let go, then space, then b.
+		Input.held = [KeyCode.UpArrow, KeyCode.RightArrow];
+		for (int frame = 1; frame <= 48; frame++) {
+			if (frame == 46) Input.held.Clear();
+			if (frame > 46) Input.pressed.Add(frame == 47 ? "space" : "b");
+			player.SendMessage("Update");
+			Input.pressed.Clear();
+			if (frame >= 45) Console.WriteLine($"frame {frame}: state {animator.GetInteger("PlayerAnimState")}, force {body.force}");
 		}
-		Input.held.UnionWith([KeyCode.UpArrow, KeyCode.RightArrow]);
-		Frames("up and right held for 45 frames", 45);
-		Input.held.Clear();
-		Frames("let go", 1);
-		Input.pressed.Add("space");
-		Frames("space", 1);
-		Input.pressed.Add("b");
-		Frames("b", 1);
 
-		foreach (PostEffectsBase effect in new PostEffectsBase[] { gamma, portal, sample }) {
-			RenderTexture frame = new RenderTexture();
-			effect.gameObject.SendMessage("OnRenderImage", new RenderTexture(), frame);
-			Console.WriteLine($"{effect.GetType().Name}: drawn by {frame.material?.shader}"
-				+ string.Concat(frame.material?.values.Select(v => $", {v.Key} = {v.Value}") ?? []));
+		foreach (GameObject camera in cameras) {
+			RenderTexture frame = new();
+			camera.SendMessage("OnRenderImage", new RenderTexture(), frame);
+			Console.WriteLine($"drawn by {frame.material.shader}: {string.Join(", ", frame.material.values)}");
 		}
-	}
-
-	static T Camera<T>() where T : PostEffectsBase, new()
-	{
-		GameObject camera = new GameObject(typeof(T).Name);
-		camera.AddComponent<Camera>();
-		return camera.AddComponent<T>();
 	}
 }
