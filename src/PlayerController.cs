@@ -85,9 +85,7 @@ public class PlayerController : MonoBehaviour {
 				move = transform.rotation * move;
 				
 				Vector3 _pos = new Vector3 (0, -0.175f, 0);
-				// The force is applied at a fixed world point just below the origin, not relative
-				// to the body.
-				physiscBody.AddForceAtPosition (movespeed * move, _pos);
+				physiscBody.AddForceAtPosition (movespeed * move, transform.position + _pos);
 				
 				
 				}

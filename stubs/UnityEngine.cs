@@ -119,8 +119,8 @@ namespace UnityEngine
 	// Sums the forces added.
 	public class Rigidbody : Component
 	{
-		public Vector3 force;
-		public void AddForceAtPosition(Vector3 force, Vector3 position) => this.force += force;
+		public Vector3 force, point;
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { this.force += force; point = position; }
 	}
 
 	// Keys pressed this frame, keys held and axes.

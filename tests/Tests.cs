@@ -85,6 +85,7 @@ public class Tests
 	public void PlayerWalksAlongItsFacing()
 	{
 		Animator animator = Player();
+		animator.transform.position.x = 9;
 		Input.held = [KeyCode.UpArrow];
 		Equal(1, Frame(animator));
 		Input.held = [KeyCode.UpArrow, KeyCode.DownArrow];
@@ -96,6 +97,7 @@ public class Tests
 		Input.axes.Clear();
 		// Facing 0°, 1°, then 2°.
 		Equal("(0.1, 0, 6)", animator.GetComponent<Rigidbody>().force.ToString());
+		Equal(9, animator.GetComponent<Rigidbody>().point.x);
 	}
 
 	[Fact]
