@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerController : MonoBehaviour {
 	
 	Animator animator;					// アニメーションパラメータを参照するための変数
-		Rigidbody physiscBody;
+		Rigidbody physicsBody;
 		public float movespeed;
 	
 	// Use this for initialization
@@ -13,7 +13,7 @@ public class PlayerController : MonoBehaviour {
 		//Animatorコントローラーのパラメータ"PlayerAnimState"に0を設定
 		animator.SetInteger("PlayerAnimState",0);
 		
-		physiscBody = GetComponent<Rigidbody>();
+		physicsBody = GetComponent<Rigidbody>();
 	}
 	
 	// Update is called once per frame
@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour {
 				move = transform.rotation * move;
 				
 				Vector3 _pos = new Vector3 (0, -0.175f, 0);
-				physiscBody.AddForceAtPosition (movespeed * move, transform.position + _pos);
+				physicsBody.AddForceAtPosition (movespeed * move, transform.position + _pos);
 				
 				
 				}
