@@ -18,14 +18,13 @@ public class PlayerController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool ret1, ret2, ret3, ret4, ret5;
+		bool left, right, up, down;
 		//上段から"ステートマシーン",レイヤー
 		AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
 		// A non-looping state is an attack or special animation, so input is ignored until it
 		// finishes.
-		ret1 = !state.loop;
 		//アニメの終了を確認
-		if(ret1){
+		if(!state.loop){
 			// Return to idle only once the clip has played through and no transition is underway.
 			if(animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 1.0 && !animator.IsInTransition(0)){
 				animator.SetInteger("PlayerAnimState",0);
@@ -42,22 +41,18 @@ public class PlayerController : MonoBehaviour {
 			}else if(Input.GetKeyDown("b")){
 				animator.SetInteger("PlayerAnimState",5);
 			}else{
-				ret1 = false;
-				ret2 = false;
-				ret3 = false;
-				ret4 = false;
-				ret1 = Input.GetKey(KeyCode.LeftArrow)  || Input.GetAxis("Horizontal") < 0;
-				ret2 = Input.GetKey(KeyCode.RightArrow) || Input.GetAxis("Horizontal") > 0;
-				ret3 = Input.GetKey(KeyCode.UpArrow)   || Input.GetAxis("Vertical") > 0;
-				ret4 = Input.GetKey(KeyCode.DownArrow)  || Input.GetAxis("Vertical") < 0;
+				left = Input.GetKey(KeyCode.LeftArrow)  || Input.GetAxis("Horizontal") < 0;
+				right = Input.GetKey(KeyCode.RightArrow) || Input.GetAxis("Horizontal") > 0;
+				up = Input.GetKey(KeyCode.UpArrow)   || Input.GetAxis("Vertical") > 0;
+				down = Input.GetKey(KeyCode.DownArrow)  || Input.GetAxis("Vertical") < 0;
 				
 				Vector3 move = new Vector3();
 				
 				// Only up and down move the body; left and right turn it instead.
-				if (ret3){
+				if (up){
 					move.z += 1;
 				}
-				if (ret4) {
+				if (down) {
 					move.z -= 1;
 				}
 				
@@ -73,10 +68,10 @@ public class PlayerController : MonoBehaviour {
 				
 				//進行方向を向く
 				float rotSpeed = 0;
-				if (ret1){
+				if (left){
 					rotSpeed -= 1;
 				}
-				if(ret2){
+				if(right){
 					rotSpeed += 1;
 				}
 				// Turns one degree per frame, so the turn rate depends on frame rate.
