@@ -116,7 +116,7 @@ namespace UnityEngine
 		public bool IsInTransition(int layer) => inTransition;
 	}
 
-	// Sums the forces added.
+	// Sums the forces added and keeps the last point one acted at.
 	public class Rigidbody : Component
 	{
 		public Vector3 force, point;
